@@ -19,8 +19,11 @@ public static class BitmapSourceExtensions
             enc.Save(outStream);
             // The outer copy keeps the returned bitmap usable after the stream is disposed, since
             // the inner one reads from it.
-            Bitmap bitmap = new Bitmap(new Bitmap(outStream));
-            return bitmap;
+            using (Bitmap inner = new Bitmap(outStream))
+            {
+                Bitmap bitmap = new Bitmap(inner);
+                return bitmap;
+            }
         }
     }
 }
