@@ -21,8 +21,7 @@ public static class BitmapSourceExtensions
             // the inner one reads from it.
             using (Bitmap inner = new Bitmap(outStream))
             {
-                Bitmap bitmap = new Bitmap(inner);
-                return bitmap;
+                return new Bitmap(inner);
             }
         }
     }
